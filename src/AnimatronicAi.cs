@@ -184,8 +184,8 @@ public class AnimatronicAi : MonoBehaviour
           } 
           
         // Chica only attacks while the camera is closed; with it up she waits until the next tick.
-        if(chicaOutsideDoor && !offController.rightClosed && !camController.isClosed) {
-                wichJumpscare = 2;
+        if(chicaOutsideDoor && !offController.rightClosed && camController.isClosed) {
+                wichJumpscare = 1;
                 PlayerPrefs.SetInt("wichJumpScare", wichJumpscare);
                 PlayerPrefs.Save();
                 SceneManager.LoadScene("jumpscare");
@@ -222,7 +222,6 @@ public class AnimatronicAi : MonoBehaviour
             freddyOutsideDoor = false;
           } else if (freddyOutsideDoor && !offController.rightClosed) 
           {
-            // Freddy uses the same jumpscare index as Chica.
             wichJumpscare = 2;
             PlayerPrefs.SetInt("wichJumpScare", wichJumpscare);
             PlayerPrefs.Save();
@@ -644,10 +643,11 @@ public class AnimatronicAi : MonoBehaviour
             if (randBonnieMoveChance == 1)
             {
 
-                // This branch skips the camera refresh, so the dining image for position 2 appears
-                // only on the next refresh.
                 bonniePos = 2;
                 BonnieMoved = false;
+                            camController.startCamUpdate();
+                            updateStage();
+                            updateMainCams();
             }
 
             else 
