@@ -102,6 +102,13 @@ namespace UnityEngine
     public class Object
     {
         public string name;
+
+        /// <summary>Sets a value that the screen shows, printing the change when there is one.</summary>
+        protected void Show<T>(ref T field, T value, Func<string> change)
+        {
+            if (!EqualityComparer<T>.Default.Equals(field, value)) Host.Print(name + change());
+            field = value;
+        }
     }
 
     public class Behaviour : Object
@@ -111,11 +118,7 @@ namespace UnityEngine
         public bool enabled
         {
             get => isEnabled;
-            set
-            {
-                if (isEnabled != value) Host.Print(name + (value ? " enabled" : " disabled"));
-                isEnabled = value;
-            }
+            set => Show(ref isEnabled, value, () => value ? " enabled" : " disabled");
         }
     }
 
@@ -140,7 +143,9 @@ namespace UnityEngine
     {
         internal readonly List<MonoBehaviour> components = new List<MonoBehaviour>();
 
-        public bool activeSelf { get; private set; } = true;
+        bool active = true;
+
+        public bool activeSelf => active;
         public Transform transform { get; } = new Transform();
 
         public GameObject(string name)
@@ -148,11 +153,7 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public void SetActive(bool value)
-        {
-            if (activeSelf != value) Host.Print(name + (value ? " shown" : " hidden"));
-            activeSelf = value;
-        }
+        public void SetActive(bool value) => Show(ref active, value, () => value ? " shown" : " hidden");
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
 

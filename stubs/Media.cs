@@ -21,11 +21,7 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController
         {
             get => controller;
-            set
-            {
-                if (controller != value) Host.Print(name + " controller " + value?.name);
-                controller = value;
-            }
+            set => Show(ref controller, value, () => " controller " + value?.name);
         }
     }
 
@@ -84,11 +80,7 @@ namespace UnityEngine.UI
         public Color color
         {
             get => tint;
-            set
-            {
-                if (tint != value) Host.Print(name + " colour " + value);
-                tint = value;
-            }
+            set => Show(ref tint, value, () => " colour " + value);
         }
     }
 
@@ -99,11 +91,7 @@ namespace UnityEngine.UI
         public Sprite sprite
         {
             get => shown;
-            set
-            {
-                if (shown != value) Host.Print(name + " sprite " + value?.name);
-                shown = value;
-            }
+            set => Show(ref shown, value, () => " sprite " + value?.name);
         }
     }
 
@@ -114,11 +102,7 @@ namespace UnityEngine.UI
         public string text
         {
             get => shown;
-            set
-            {
-                if (shown != value) Host.Print(name + ": " + value);
-                shown = value;
-            }
+            set => Show(ref shown, value, () => ": " + value);
         }
     }
 }
