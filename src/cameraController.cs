@@ -30,6 +30,7 @@ public class cameraController : MonoBehaviour
 	/// Stays false until the first toggle, so that first press never sets CameraViewed.
 	/// </summary>
 	public bool CameraAlreadyOpened;
+	Coroutine foxyRunTimer;
 
 
     [Header("Image that shows the camera")]
@@ -146,18 +147,22 @@ public class cameraController : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Joystick1Button5) || Input.GetKeyDown(KeyCode.UpArrow))
+        if ((Input.GetKeyDown(KeyCode.Joystick1Button5) || Input.GetKeyDown(KeyCode.UpArrow)) && !camOpeningOrClosing)
         {
             cameraToggle();
             // Set after cameraToggle, so this press still starts its animation and the next press
             // is ignored until the coroutine clears the flag.
             camOpeningOrClosing = true;
-            // The first open doesn't count as a view; every later press, opening or closing,
-            // starts a fresh five second timer.
+            // The first open doesn't count as a view; every later toggle, opening or closing,
+            // restarts the five second timer.
             if (CameraAlreadyOpened)
             {
                 CameraViewed = true;
-                StartCoroutine(FoxyRunTimer());
+                if (foxyRunTimer != null)
+                {
+                    StopCoroutine(foxyRunTimer);
+                }
+                foxyRunTimer = StartCoroutine(FoxyRunTimer());
             }
             CameraAlreadyOpened = true;
 

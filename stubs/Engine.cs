@@ -136,6 +136,8 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopCoroutine(Coroutine routine) => Host.Coroutines.Remove(routine);
+
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
 

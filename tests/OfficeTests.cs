@@ -121,5 +121,7 @@ public class OfficeTests
         Assert.True(cam.CameraViewed);
         Do("wait 0.2");
         Assert.False(cam.CameraViewed);
+        Do("press UpArrow", "wait 2.8", "press UpArrow", "wait 2.8");
+        Assert.True(cam.CameraViewed);
     }
 }
