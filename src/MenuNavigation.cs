@@ -234,8 +234,8 @@ public class MenuNavigation : MonoBehaviour
             }
         }
 
-        // These two entries work only when wichNight is 5, which Start also uses as the limit.
-        if (cursorPos == 3 && wichNight == 5)
+        // These two entries work once unlocked, whatever night is saved.
+        if (cursorPos == 3 && sixNight == 1)
         {
             wichNight = 6;
             PlayerPrefs.SetFloat("wichNight", wichNight);
@@ -243,7 +243,7 @@ public class MenuNavigation : MonoBehaviour
             SceneManager.LoadScene("showNight");
         }
 
-        if (cursorPos == 4 && wichNight == 5)
+        if (cursorPos == 4 && costumNight == 1)
         {
             SceneManager.LoadScene("customNight");
         }

@@ -73,19 +73,23 @@ public class MenuTests
         Assert.Equal(night == 1 ? null : "Night 3", Get<waitSceneScript>().nightText.text);
     }
 
-    [Fact]
-    public void The6thNightOnceUnlockedSavesNightSixAndStartsIt()
+    [Theory]
+    [InlineData(5)]
+    [InlineData(1)]
+    public void The6thNightOnceUnlockedSavesNightSixAndStartsIt(float saved)
     {
-        Start("MainMenu", ("wichNight", 5), ("sixNight", 1));
+        Start("MainMenu", ("wichNight", saved), ("sixNight", 1));
         Do("press DownArrow", "press DownArrow", "press A", "wait 0.1");
         Assert.Equal(6, PlayerPrefs.GetFloat("wichNight"));
         Assert.Equal("Night 6", Get<waitSceneScript>().nightText.text);
     }
 
-    [Fact]
-    public void CustomNightSetsTheLevelsAndStartsNightSevenWithThem()
+    [Theory]
+    [InlineData(5)]
+    [InlineData(1)]
+    public void CustomNightSetsTheLevelsAndStartsNightSevenWithThem(float saved)
     {
-        Start("MainMenu", ("wichNight", 5), ("sixNight", 1), ("customNight", 1));
+        Start("MainMenu", ("wichNight", saved), ("sixNight", 1), ("customNight", 1));
         Do("press DownArrow", "press DownArrow", "press DownArrow", "press A");
         Assert.Equal("customNight", Host.Scene);
         Do("wait 0.1", "click addBonnie", "click addBonnie", "click addFoxy", "click minFoxy", "click addChica", "wait 0.1");
