@@ -118,7 +118,7 @@ public class AnimatronicAi : MonoBehaviour
         }
 
         StartCoroutine(mainAiLoop());
-        if ( wichNight < 7 && wichNight > 3)
+        if ( wichNight < 5 && wichNight > 3)
         {
             StartCoroutine(randomFreddyAi());
         }
@@ -162,6 +162,7 @@ public class AnimatronicAi : MonoBehaviour
                 PlayerPrefs.SetInt("wichJumpScare", wichJumpscare);
                 PlayerPrefs.Save();
                 SceneManager.LoadScene("jumpscare");
+                yield break;
           }
 
           BonnieMoved = true;
@@ -189,6 +190,7 @@ public class AnimatronicAi : MonoBehaviour
                 PlayerPrefs.SetInt("wichJumpScare", wichJumpscare);
                 PlayerPrefs.Save();
                 SceneManager.LoadScene("jumpscare");
+                yield break;
           }
 
           ChicaMoved = true;
@@ -206,7 +208,7 @@ public class AnimatronicAi : MonoBehaviour
       }
 
         // Freddy stays put until Chica has left the stage. His threshold is reset every 0.1 s by
-        // randomFreddyAi on nights 4 to 6.
+        // randomFreddyAi on night 4.
         if (chicaPos >= 1 && randFreddyNumber <= randomFreddyDifficultyOut)
         {
             if (camController.isClosed) 
