@@ -56,6 +56,8 @@ public class officeController : MonoBehaviour
     public bool leftClosingOrOpening;
     public bool rightClosingOrOpening;
     public bool buttonheld;
+    Coroutine leftFlicker;
+    Coroutine rightFlicker;
 
     //Scripts referenced together (POWER)
     [Header("scripts combined/required")]
@@ -157,7 +159,12 @@ public class officeController : MonoBehaviour
                         // buttonheld stops the turn-off branch below from also running on this
                         // same key press, which would switch the light straight back off.
                         buttonheld = true;
-                        StartCoroutine(leftlighton());
+                        // A flicker loop still running from before is stopped, so only one runs.
+                        if (leftFlicker != null)
+                        {
+                            StopCoroutine(leftFlicker);
+                        }
+                        leftFlicker = StartCoroutine(leftlighton());
 
                         // Each lit light adds one usage level; disableLight takes it back.
                         powScript.usageLevel++;
@@ -184,7 +191,11 @@ public class officeController : MonoBehaviour
                         }
                         rightLightOn = true;
                         buttonheld = true;
-                        StartCoroutine(rightlighton());
+                        if (rightFlicker != null)
+                        {
+                            StopCoroutine(rightFlicker);
+                        }
+                        rightFlicker = StartCoroutine(rightlighton());
 
                         powScript.usageLevel++;
                         powScript.changeUsage();
@@ -383,7 +394,7 @@ public class officeController : MonoBehaviour
                 officeImage.sprite = rightLight;
             }
             yield return new WaitForSeconds(0.3f);
-            StartCoroutine(rightlighton());
+            rightFlicker = StartCoroutine(rightlighton());
         }
         else
         {
@@ -412,7 +423,7 @@ public class officeController : MonoBehaviour
                 officeImage.sprite = leftLight;
             }
             yield return new WaitForSeconds(0.3f);
-            StartCoroutine(leftlighton());
+            leftFlicker = StartCoroutine(leftlighton());
         }
         else
         {
